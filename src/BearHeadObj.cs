@@ -41,11 +41,9 @@ public class BearHeadObj : MonoBehaviour
 			Debug.Log("Init BloodEffect");
 			Instantiate(BloodEffect, col.gameObject.transform.position, Quaternion.identity);
 			
-			// ClipIterator resets after index 4, so the sixth clip in the list is never chosen;
-			// hits cycle through the first five.
 			audio.clip = list[ClipIterator];
 			audio.Play();
-			if (ClipIterator >= 4)
+			if (ClipIterator >= 5)
 			{
 				ClipIterator = 0;
 			}
