@@ -1,6 +1,4 @@
 // Plays Unity's part: builds the scene and runs its frames.
-using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 public static class Program
@@ -12,12 +10,12 @@ public static class Program
 	{
 		var blood = new ParticleSystem();
 		new GameObject("BloodEffect", default, blood, new BloodEffectScript());
-		GameObject.scene.Clear(); // the prefab stays out
+		GameObject.scene.Clear();
 		Time.time = 0;
 		Input.pressed = Input.released = -1;
 		var armScript = new BearArmObj();
 		new GameObject("Camera", default, new Camera());
-		arm = new GameObject("BearArm", default, new Collider(), new AudioSource(), armScript);
+		arm = new GameObject("BearArm", default, new Collider(), new AudioSource { clip = (AudioClip)Resources.Load("Audio/sfx_baseball_swoosh01") }, armScript);
 		head = new GameObject("BearHead", new(1, 1.73f, 0), new Collider(), new Rigidbody(), new AudioSource(), new BearHeadObj { Speed = 1, FlinchDelay = 10, BloodEffect = blood });
 		rest = new GameObject("RestSpot", new(-1, 1.73f, 0), new Collider());
 		bat = new GameObject("BearBat", default, new Collider(), new AudioSource(), new BearBatObj { BloodEffect = blood, m_oBearArm = armScript, m_oRestSpot = rest });
@@ -32,7 +30,7 @@ public static class Program
 		fresh.ForEach(obj => obj.SendMessage("Start"));
 		GameObject.scene.ToList().ForEach(obj => obj.SendMessage("Update"));
 		bat.transform.position = Vector3.Transform(new Vector3(0, 2, 0), arm.transform.rotation);
-		var other = new[] { head, rest }.FirstOrDefault(obj => Vector3.Distance(bat.transform.position, obj.transform.position) < obj.GetComponent<Collider>().radius);
+		var other = new[] { head, rest }.FirstOrDefault(obj => Vector3.Distance(bat.transform.position, obj.transform.position) < 0.5f);
 		if (other != null && other != touching)
 		{
 			Debug.Log($"BearBat collides with {other.name}");
@@ -47,7 +45,6 @@ public static class Program
 	public static void Main()
 	{
 		Build();
-		Input.mousePosition = default;
 		for (int frame = 0; frame < 250; frame++)
 		{
 			Input.pressed = frame == 100 ? 0 : -1;

@@ -22,9 +22,11 @@ public class AnimateMoveScript : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		// Restarts the clip every frame, so the swoosh keeps retriggering.
-		audio.clip = list[0];
-		audio.Play();
+		if (!audio.isPlaying)
+		{
+			audio.clip = list[0];
+			audio.Play();
+		}
 	}
 	
 	void OnAnimatorMove()

@@ -24,6 +24,9 @@ public class BearArmObj : MonoBehaviour
 		
 		// Rotation is per frame, not scaled by deltaTime, so speed depends on frame rate.
 		transform.Rotate(Vector3.forward * Direction * Speed);
-		audio.Play();
+		if (!audio.isPlaying)
+		{
+			audio.Play();
+		}
 	}
 }

@@ -35,7 +35,8 @@ public class JobTests
 	{
 		var arm = Find("BearArm");
 		Program.Frame();
-		Assert.Equal(MathF.Sin(MathF.PI / 180), arm.transform.rotation.Z, 4);
+		Program.Frame();
+		Assert.Equal(MathF.Sin(MathF.PI / 90), arm.transform.rotation.Z, 4);
 		arm.GetComponent<BearArmObj>().Paused = true;
 		Program.Frame();
 		Assert.Equal((Quaternion.Identity, 1), (arm.transform.rotation, Played("BearArm").Length));
@@ -109,7 +110,6 @@ public class JobTests
 	{
 		Program.Frame();
 		Program.Frame();
-		Assert.Equal("Idle", Find("Model").GetComponent<Animator>().state);
-		Assert.Equal(["sfx_baseball_swoosh01", "sfx_baseball_swoosh01"], Played("Model"));
+		Assert.Equal(("Idle", "sfx_baseball_swoosh01"), (Find("Model").GetComponent<Animator>().state, Played("Model").Single()));
 	}
 }

@@ -1,10 +1,6 @@
 // A plain stand-in for the Unity engine.
 global using Vector3 = System.Numerics.Vector3;
 global using Quaternion = System.Numerics.Quaternion;
-using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine;
@@ -97,14 +93,23 @@ public class Rigidbody : Component
 	public Vector3 velocity, angularVelocity;
 }
 
-public class AudioClip : Object;
+public class AudioClip : Object
+{
+	public float length;
+}
 
 // Records what it played.
 public class AudioSource : Component
 {
 	public AudioClip clip;
 	public List<string> played = [];
-	public void Play() => played.Add(clip?.name);
+	float end;
+	public bool isPlaying => Time.time < end;
+	public void Play()
+	{
+		played.Add(clip?.name);
+		end = Time.time + clip?.length ?? 0;
+	}
 }
 
 public class Animator : Component
@@ -123,10 +128,7 @@ public class ParticleSystem : Component
 	public bool IsAlive() => Time.time - (born ??= Time.time) < 1;
 }
 
-public class Collider : Component
-{
-	public float radius = 0.5f;
-}
+public class Collider : Component;
 
 public record Collision(GameObject gameObject);
 
@@ -143,12 +145,12 @@ public class Camera : Component
 
 public static class Physics
 {
-	// Colliders are spheres.
+	// Colliders are spheres of radius 0.5.
 	public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
 	{
 		hit = (from c in GameObject.scene.SelectMany(g => g.components.OfType<Collider>())
 			let along = Vector3.Dot(c.transform.position - ray.origin, ray.direction)
-			where along >= 0 && along < maxDistance && Vector3.Distance(ray.origin + ray.direction * along, c.transform.position) < c.radius
+			where along >= 0 && along < maxDistance && Vector3.Distance(ray.origin + ray.direction * along, c.transform.position) < 0.5f
 			orderby along
 			select new RaycastHit(c, ray.origin + ray.direction * along)).FirstOrDefault();
 		return hit.collider != null;
@@ -184,6 +186,6 @@ public static class Debug
 
 public static class Resources
 {
-	public static Object Load(string path) => File.Exists($"{AppContext.BaseDirectory}src/Resources/{path}.wav")
-		? new AudioClip { name = Path.GetFileName(path) } : null;
+	public static Object Load(string path) => new FileInfo($"{AppContext.BaseDirectory}src/Resources/{path}.wav") is { Exists: true } file
+		? new AudioClip { name = Path.GetFileName(path), length = (file.Length - 44f) / BitConverter.ToInt32(File.ReadAllBytes(file.FullName), 28) } : null;
 }
