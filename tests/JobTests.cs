@@ -22,7 +22,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J0_StartRunsTheScene()
+	public void StartRunsTheScene()
 	{
 		var output = new System.IO.StringWriter();
 		Console.SetOut(output);
@@ -31,7 +31,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J1_ArmSwings()
+	public void ArmSwings()
 	{
 		var arm = Find("BearArm");
 		Program.Frame();
@@ -43,7 +43,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J2_HoldAndLetGo()
+	public void HoldAndLetGo()
 	{
 		var arm = Find("BearArm").GetComponent<BearArmObj>();
 		var animator = Find("Bear").GetComponent<Animator>();
@@ -61,7 +61,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J3_BatTurnsBack()
+	public void BatTurnsBack()
 	{
 		var arm = Find("BearArm").GetComponent<BearArmObj>();
 		RunUntil(() => arm.Direction == -1);
@@ -71,7 +71,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J4_HeadIsHit()
+	public void HeadIsHit()
 	{
 		RunUntil(() => Played("BearHead").Length == 1);
 		Assert.Equal(Find("BearBat").transform.position, GameObject.scene[^1].transform.position);
@@ -80,7 +80,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J5_HeadEasesBack()
+	public void HeadEasesBack()
 	{
 		var head = Find("BearHead");
 		var body = head.GetComponent<Rigidbody>();
@@ -95,7 +95,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J6_BloodEffect()
+	public void BloodEffect()
 	{
 		RunUntil(() => Played("BearHead").Length == 1);
 		var effect = GameObject.scene[^1];
@@ -106,7 +106,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J7_ModelIdlesAndSwooshes()
+	public void ModelIdlesAndSwooshes()
 	{
 		Program.Frame();
 		Program.Frame();
