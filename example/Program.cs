@@ -30,7 +30,7 @@ public static class Program
 		fresh.ForEach(obj => obj.SendMessage("Start"));
 		GameObject.scene.ToList().ForEach(obj => obj.SendMessage("Update"));
 		bat.transform.position = Vector3.Transform(new Vector3(0, 2, 0), arm.transform.rotation);
-		var other = new[] { head, rest }.FirstOrDefault(obj => Vector3.Distance(bat.transform.position, obj.transform.position) < 0.5f);
+		var other = new[] { head, rest }.FirstOrDefault(obj => Vector3.Distance(bat.transform.position, obj.transform.position) < Collider.radius);
 		if (other != null && other != touching)
 		{
 			Debug.Log($"BearBat collides with {other.name}");

@@ -128,7 +128,10 @@ public class ParticleSystem : Component
 	public bool IsAlive() => Time.time - (born ??= Time.time) < 1;
 }
 
-public class Collider : Component;
+public class Collider : Component
+{
+	public const float radius = 0.5f;
+}
 
 public record Collision(GameObject gameObject);
 
@@ -145,12 +148,11 @@ public class Camera : Component
 
 public static class Physics
 {
-	// Colliders are spheres of radius 0.5.
 	public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
 	{
 		hit = (from c in GameObject.scene.SelectMany(g => g.components.OfType<Collider>())
 			let along = Vector3.Dot(c.transform.position - ray.origin, ray.direction)
-			where along >= 0 && along < maxDistance && Vector3.Distance(ray.origin + ray.direction * along, c.transform.position) < 0.5f
+			where along >= 0 && along < maxDistance && Vector3.Distance(ray.origin + ray.direction * along, c.transform.position) < Collider.radius
 			orderby along
 			select new RaycastHit(c, ray.origin + ray.direction * along)).FirstOrDefault();
 		return hit.collider != null;
